@@ -123,8 +123,10 @@ public static class Program
 	private static Object Art(Type type, string name)
 	{
 		if (!art.TryGetValue(name, out Object blank))
+		{
 			art[name] = blank = (Object)Activator.CreateInstance(type);
-		blank.name = name;
+			blank.name = name;
+		}
 		return blank;
 	}
 

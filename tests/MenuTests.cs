@@ -8,6 +8,7 @@ public class MenuTests : Player
 	{
 		Assert.NotNull(Find("Home(Clone)"));
 		Assert.Null(Find("Title_Home(Clone)"));
+		Assert.Equal(1000f, Find("Text_ENG").transform.localPosition.y);
 		Assert.Equal("0", Find("Score").GetComponent<TextMesh>().text);
 		Assert.Equal("icoStar01", Texture("Star"));
 		Assert.Equal(-1000f, Find("Base(Clone)").transform.position.y);

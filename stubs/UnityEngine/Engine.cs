@@ -58,13 +58,15 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
-			List<MonoBehaviour> scripts = Scripts();
-			foreach (MonoBehaviour script in scripts.Where(s => !s.started))
-			{
-				script.started = true;
-				script.Call("Start");
-			}
-			foreach (MonoBehaviour script in scripts)
+			// Scripts that a Start instantiates start in the same frame, before any Update.
+			List<MonoBehaviour> fresh;
+			while ((fresh = Scripts().Where(s => !s.started).ToList()).Count > 0)
+				foreach (MonoBehaviour script in fresh)
+				{
+					script.started = true;
+					script.Call("Start");
+				}
+			foreach (MonoBehaviour script in Scripts())
 				script.Call("Update");
 			foreach (Coroutine coroutine in coroutines.ToList())
 			{
