@@ -101,6 +101,8 @@ namespace UnityEngine
 		public float speed = 1f;
 		public float time;
 		public WrapMode wrapMode;
+
+		internal AnimationState Copy() => (AnimationState)MemberwiseClone();
 	}
 
 	/// <summary>Plays one clip at a time: it runs for its length over its speed, then stops unless it loops or clamps.</summary>
@@ -145,7 +147,7 @@ namespace UnityEngine
 		internal override Component Copy()
 		{
 			Animation copy = (Animation)MemberwiseClone();
-			copy.states = states.Values.ToDictionary(state => state.name, state => new AnimationState { name = state.name, length = state.length, speed = state.speed, wrapMode = state.wrapMode });
+			copy.states = states.ToDictionary(pair => pair.Key, pair => pair.Value.Copy());
 			copy.playing = null;
 			return copy;
 		}

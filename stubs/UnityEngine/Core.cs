@@ -155,13 +155,19 @@ namespace UnityEngine
 			get => parentTransform;
 			set
 			{
-				if (parentTransform == null) Engine.roots.Remove(gameObject); else parentTransform.children.Remove(this);
+				Detach();
 				parentTransform = value;
 				if (value == null) Engine.roots.Add(gameObject); else value.children.Add(this);
 			}
 		}
 
 		public Transform GetChild(int index) => children[index];
+
+		/// <summary>Takes the object out of its parent's children, or out of the scene's roots.</summary>
+		internal void Detach()
+		{
+			if (parentTransform == null) Engine.roots.Remove(gameObject); else parentTransform.children.Remove(this);
+		}
 
 		internal IEnumerable<Transform> Tree() => children.ToList().SelectMany(child => child.Tree()).Prepend(this);
 

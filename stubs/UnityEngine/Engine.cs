@@ -59,14 +59,14 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			// Scripts that a Start instantiates start in the same frame, before any Update.
-			List<MonoBehaviour> fresh;
-			while ((fresh = Scripts().Where(s => !s.started).ToList()).Count > 0)
+			List<MonoBehaviour> scripts, fresh;
+			while ((fresh = (scripts = Scripts()).Where(s => !s.started).ToList()).Count > 0)
 				foreach (MonoBehaviour script in fresh)
 				{
 					script.started = true;
 					script.Call("Start");
 				}
-			foreach (MonoBehaviour script in Scripts())
+			foreach (MonoBehaviour script in scripts)
 				script.Call("Update");
 			foreach (Coroutine coroutine in coroutines.ToList())
 			{
@@ -183,10 +183,7 @@ namespace UnityEngine
 		{
 			if (go.destroyed)
 				return;
-			if (go.transform.parent == null)
-				roots.Remove(go);
-			else
-				go.transform.parent.children.Remove(go.transform);
+			go.transform.Detach();
 			foreach (Transform part in go.transform.Tree())
 				part.gameObject.destroyed = true;
 		}
