@@ -35,11 +35,15 @@ public class ScreenTests : Player
 			Assert.Equal(letter, Assert.Single(Labels("bigChar")).text);
 			Assert.Equal(letter, Find("Words(Clone)").animation.playing.name);
 			Assert.EndsWith("sound: ITA_" + letter + "\n", Output);
+			if (at == 1)
+				Do("press Invio");
 			Do("wait 3.9");
 		}
 		Do("wait 0.1");
 		Assert.Equal("idle", Find("Words(Clone)").animation.playing.name);
 		Assert.Empty(Labels("evidChar", "bigChar"));
+		Do("press Invio", "wait 4.1", "press <", "press <", "press <", "wait 0.1");
+		Assert.Empty(Labels("bigChar"));
 	}
 
 	[Fact]

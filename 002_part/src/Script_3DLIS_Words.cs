@@ -119,7 +119,7 @@ public class Script_3DLIS_Words : MonoBehaviour {
 				
 				if (myLang == "ITA") {
 						if (GUILayout.Button("Invio", "kb_special")) {
-								if (myText.Length > 0) {
+								if (myText.Length > 0 && !isplaYing) {
 										StartCoroutine(AnimateLIS());
 								}
 						}
@@ -127,7 +127,7 @@ public class Script_3DLIS_Words : MonoBehaviour {
 				
 				if (myLang == "ENG") {
 						if (GUILayout.Button("Enter", "kb_special")) {
-								if (myText.Length > 0) {
+								if (myText.Length > 0 && !isplaYing) {
 										StartCoroutine(AnimateLIS());
 								}
 						}
@@ -160,9 +160,9 @@ public class Script_3DLIS_Words : MonoBehaviour {
 				GUILayout.EndHorizontal();
 				GUILayout.EndArea();
 				
-				if (isplaYing == true && myText!=string.Empty) {
-					 // Clearing the word during playback makes this false, so currentChar is never
-					 // used to index an empty string here.
+				if (isplaYing == true && currentChar<myText.Length) {
+					 // Clearing or shortening the word during playback makes this false, so
+					 // currentChar is never used to index past the end of the word here.
 					 GUI.Label(new Rect(490, 430, 140, 140), string.Empty + myText[currentChar], "bigChar");
 				}
 				
