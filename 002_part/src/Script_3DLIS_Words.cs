@@ -10,7 +10,7 @@ public class Script_3DLIS_Words : MonoBehaviour {
 		
 		private string myText = string.Empty;
 		private int currentChar;
-		private bool isplaYing;
+		private bool isPlaying;
 		
 		public AudioClip clickSound;
 		
@@ -119,7 +119,7 @@ public class Script_3DLIS_Words : MonoBehaviour {
 				
 				if (myLang == "ITA") {
 						if (GUILayout.Button("Invio", "kb_special")) {
-								if (myText.Length > 0 && !isplaYing) {
+								if (myText.Length > 0 && !isPlaying) {
 										StartCoroutine(AnimateLIS());
 								}
 						}
@@ -127,7 +127,7 @@ public class Script_3DLIS_Words : MonoBehaviour {
 				
 				if (myLang == "ENG") {
 						if (GUILayout.Button("Enter", "kb_special")) {
-								if (myText.Length > 0 && !isplaYing) {
+								if (myText.Length > 0 && !isPlaying) {
 										StartCoroutine(AnimateLIS());
 								}
 						}
@@ -151,7 +151,7 @@ public class Script_3DLIS_Words : MonoBehaviour {
 				for (int n=0; n<myText.Length; n++) {
 						// The letter currently being signed is drawn with the highlight style
 						// while playback runs.
-						if (n==currentChar && isplaYing==true) {
+						if (n==currentChar && isPlaying==true) {
 								GUILayout.Label(string.Empty + myText[n], "evidChar");
 						} else {
 								GUILayout.Label(string.Empty + myText[n], "singleChar");
@@ -160,7 +160,7 @@ public class Script_3DLIS_Words : MonoBehaviour {
 				GUILayout.EndHorizontal();
 				GUILayout.EndArea();
 				
-				if (isplaYing == true && currentChar<myText.Length) {
+				if (isPlaying == true && currentChar<myText.Length) {
 					 // Clearing or shortening the word during playback makes this false, so
 					 // currentChar is never used to index past the end of the word here.
 					 GUI.Label(new Rect(490, 430, 140, 140), string.Empty + myText[currentChar], "bigChar");
@@ -175,7 +175,7 @@ public class Script_3DLIS_Words : MonoBehaviour {
 		}
 
 		IEnumerator AnimateLIS () {
-				isplaYing = true;
+				isPlaying = true;
 
 				
 				currentChar = 0;
@@ -198,7 +198,7 @@ public class Script_3DLIS_Words : MonoBehaviour {
 						
 						currentChar = currentChar+1;
 				}
-				isplaYing = false;
+				isPlaying = false;
 				
 				animation.CrossFadeQueued("idle", 0.4f, QueueMode.PlayNow);
 		}
