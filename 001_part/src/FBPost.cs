@@ -116,8 +116,7 @@ public sealed class FBPost : MonoBehaviour
 		}
 		
 		
-		string scoutURL = link;
-		FB.Feed(string.Empty, scoutURL, linkName, linkCaption, FBText, imageURL, string.Empty, string.Empty, string.Empty, string.Empty, null, Callback);          
+		FB.Feed(string.Empty, link, linkName, linkCaption, FBText, imageURL, string.Empty, string.Empty, string.Empty, string.Empty, null, Callback);          
 
 	}
 	private void Callback(FBResult result)
