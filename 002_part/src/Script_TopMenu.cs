@@ -53,7 +53,7 @@ public class Script_TopMenu : MonoBehaviour
         if (PlayerPrefs.HasKey("playerScore"))
         {
             playerScore = PlayerPrefs.GetInt("playerScore");
-            ((TextMesh)(GameObject.Find("Score").GetComponent(typeof(TextMesh)))).text = playerScore.ToString();
+            GameObject.Find("Score").GetComponent<TextMesh>().text = playerScore.ToString();
         }
         // Star thresholds: below 10 gives star 1, 10–19 star 2, 20–49 star 3, 50 and up star 4.
         // The checks run in ascending order so the highest matching one is applied last; for
@@ -112,7 +112,7 @@ public class Script_TopMenu : MonoBehaviour
             GameObject.Find("Star").renderer.material.mainTexture = icoStar03;
         if (playerScore > 49)
             GameObject.Find("Star").renderer.material.mainTexture = icoStar04;
-        ((TextMesh)(GameObject.Find("Score").GetComponent(typeof(TextMesh)))).text = playerScore.ToString();
+        GameObject.Find("Score").GetComponent<TextMesh>().text = playerScore.ToString();
         // Saving after every point keeps the stored score current even if the app is closed
         // without a clean shutdown.
         PlayerPrefs.SetInt("playerScore", playerScore);
@@ -142,7 +142,7 @@ public class Script_TopMenu : MonoBehaviour
             // launch appears at once without a banner; later Home taps get the banner and
             // one-second wait.
             if (Time.time > 3) {
-                GameObject title = (GameObject)Instantiate(titleHomePrefab, new Vector3(0, 20, 0), Quaternion.Euler(90, 0, 0));
+                Instantiate(titleHomePrefab, new Vector3(0, 20, 0), Quaternion.Euler(90, 0, 0));
                 yield return new WaitForSeconds(1f);
             }
             spawnedPrefab = (GameObject)Instantiate(HomePrefab, Vector3.zero, Quaternion.identity);
@@ -153,7 +153,7 @@ public class Script_TopMenu : MonoBehaviour
 
 	    if (myButton == "Alphabet") {
             GameObject.Find("Button_Alphabet").renderer.material.mainTexture = buttAlphabet02;
-            GameObject title = (GameObject)Instantiate(titleAlphabetPrefab, new Vector3(0, 20, 0), Quaternion.Euler(90, 0, 0));
+            Instantiate(titleAlphabetPrefab, new Vector3(0, 20, 0), Quaternion.Euler(90, 0, 0));
             yield return new WaitForSeconds(1f);
             spawnedPrefab = (GameObject)Instantiate(AlphabetPrefab, new Vector3(0, 0.75f, 0), Quaternion.identity);
             GameObject.Find("Button_Home").collider.enabled = true;
@@ -163,7 +163,7 @@ public class Script_TopMenu : MonoBehaviour
 
         if (myButton == "Words") {
             GameObject.Find("Button_Words").renderer.material.mainTexture = buttWords02;
-            GameObject title = (GameObject)Instantiate(titleWordsPrefab, new Vector3(0, 20, 0), Quaternion.Euler(90, 0, 0));
+            Instantiate(titleWordsPrefab, new Vector3(0, 20, 0), Quaternion.Euler(90, 0, 0));
             yield return new WaitForSeconds(1f);
             spawnedPrefab = (GameObject)Instantiate(WordsPrefab, new Vector3(0, 0.75f, 0), Quaternion.identity);
             GameObject.Find("Button_Home").collider.enabled = true;
@@ -173,7 +173,7 @@ public class Script_TopMenu : MonoBehaviour
 
 	    if (myButton == "Game") {
             GameObject.Find("Button_Game").renderer.material.mainTexture = buttGame02;
-            GameObject title = (GameObject)Instantiate(titleGamePrefab, new Vector3(0, 20, 0), Quaternion.Euler(90, 0, 0));
+            Instantiate(titleGamePrefab, new Vector3(0, 20, 0), Quaternion.Euler(90, 0, 0));
             yield return new WaitForSeconds(1f);
             spawnedPrefab = (GameObject)Instantiate(GamePrefab, new Vector3(0, 0.75f, 0), Quaternion.identity);
             GameObject.Find("Button_Home").collider.enabled = true;
