@@ -142,7 +142,7 @@ public class Script_3DLIS_Game : MonoBehaviour
 			{
 				myWindow = "Win";
 				audio.PlayOneShot(winSound);
-				UnityEngine.Object.Instantiate(particlePrefab, new Vector3(0f, 0f, 0f), Quaternion.identity);
+				Instantiate(particlePrefab, Vector3.zero, Quaternion.identity);
 			}
 			if (myText != theWord && theWord != string.Empty)
 			{
@@ -272,14 +272,12 @@ public class Script_3DLIS_Game : MonoBehaviour
 		if (myLang == "ITA" && GUI.Button(new Rect(20f, 45f, 320f, 64f), "Un'altra parola!", "kb_special"))
 		{
 			audio.PlayOneShot(clickSound);
-			Script_TopMenu script_TopMenu = (Script_TopMenu)GameObject.Find("TopMenu").GetComponent(typeof(Script_TopMenu));
-			StartCoroutine(script_TopMenu.setAppMode("NewGame"));
+			StartCoroutine(GameObject.Find("TopMenu").GetComponent<Script_TopMenu>().setAppMode("NewGame"));
 		}
 		if (myLang == "ENG" && GUI.Button(new Rect(20f, 45f, 320f, 64f), "Another Word!", "kb_special"))
 		{
 			audio.PlayOneShot(clickSound);
-			Script_TopMenu script_TopMenu2 = (Script_TopMenu)GameObject.Find("TopMenu").GetComponent(typeof(Script_TopMenu));
-			StartCoroutine(script_TopMenu2.setAppMode("NewGame"));
+			StartCoroutine(GameObject.Find("TopMenu").GetComponent<Script_TopMenu>().setAppMode("NewGame"));
 		}
 	}
 
@@ -295,14 +293,12 @@ public class Script_3DLIS_Game : MonoBehaviour
 		if (myLang == "ITA" && GUI.Button(new Rect(120f, 45f, 220f, 64f), "Cambia parola", "kb_special"))
 		{
 			audio.PlayOneShot(clickSound);
-			Script_TopMenu script_TopMenu = (Script_TopMenu)GameObject.Find("TopMenu").GetComponent(typeof(Script_TopMenu));
-			StartCoroutine(script_TopMenu.setAppMode("NewGame"));
+			StartCoroutine(GameObject.Find("TopMenu").GetComponent<Script_TopMenu>().setAppMode("NewGame"));
 		}
 		if (myLang == "ENG" && GUI.Button(new Rect(120f, 45f, 220f, 64f), "Change Word", "kb_special"))
 		{
 			audio.PlayOneShot(clickSound);
-			Script_TopMenu script_TopMenu2 = (Script_TopMenu)GameObject.Find("TopMenu").GetComponent(typeof(Script_TopMenu));
-			StartCoroutine(script_TopMenu2.setAppMode("NewGame"));
+			StartCoroutine(GameObject.Find("TopMenu").GetComponent<Script_TopMenu>().setAppMode("NewGame"));
 		}
 	}
 
