@@ -45,7 +45,7 @@ public class Script_AnimatedStar : MonoBehaviour {
 				destPosition = new Vector3(-36, 90, 1.5f);
 				destScale = new Vector3(1.5f, 1, 1.5f);
 				
-				bigStar.transform.localScale = new Vector3(0, 0, 0);
+				bigStar.transform.localScale = Vector3.zero;
 				
 				// For two seconds Update grows the star toward scale 10, then it flies to
 				// destPosition while shrinking.

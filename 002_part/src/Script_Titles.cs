@@ -27,7 +27,7 @@ public class Script_Titles : MonoBehaviour {
 				
 				// Starts invisible and grows toward scale 5 for one second, then moves to
 				// destPosition for one more second before it is destroyed.
-				transform.localScale = new Vector3(0, 0, 0);
+				transform.localScale = Vector3.zero;
 				
 				yield return new WaitForSeconds(1);
 				
