@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -57,7 +55,7 @@ public class Script_3DLIS_Alphabet : MonoBehaviour
 	{
 		if (isTimeToAnimate)
 		{
-			transform.position = new Vector3(transform.position.x, y: Mathf.Lerp(transform.position.y, 0.75f, Time.deltaTime * 10f), z: transform.position.z);
+			transform.position = new Vector3(transform.position.x, Mathf.Lerp(transform.position.y, 0.75f, Time.deltaTime * 10f), transform.position.z);
 			// The cast to int truncates each frame, so the offset creeps to 0 without ever
 			// overshooting.
 			initialGUIOffset = (int)Mathf.Lerp(initialGUIOffset, 0f, Time.deltaTime * 10f);
@@ -69,44 +67,41 @@ public class Script_3DLIS_Alphabet : MonoBehaviour
 		GUI.skin = customSkin;
 		// The GUI is laid out on a 640x960 virtual canvas. A 1280x1920 screen gives ratios of 2
 		// and 2.
-		Hratio = (float)Screen.width / 640f;
-		Vratio = (float)Screen.height / 960f;
+		Hratio = Screen.width / 640f;
+		Vratio = Screen.height / 960f;
 		GUI.matrix = Matrix4x4.TRS(new Vector3(0f, initialGUIOffset, 0f), Quaternion.identity, new Vector3(Hratio, Vratio, 1f));
 		GUI.DrawTexture(new Rect(0f, 580f, 640f, 290f), KeyboardBase);
 		GUILayout.BeginArea(new Rect(0f, 630f, 640f, 240f));
 		GUILayout.BeginHorizontal();
-		int num = 0;
-		string[] array = new string[10] { "Q", "W", "E", "R", "T", "Y", "U", "I", "O", "P" };
-		for (int length = array.Length; num < length; num++)
+		string[] topRow = new string[10] { "Q", "W", "E", "R", "T", "Y", "U", "I", "O", "P" };
+		for (int i = 0; i < topRow.Length; i++)
 		{
-			if (GUILayout.Button(array[num], "kb_standard"))
+			if (GUILayout.Button(topRow[i], "kb_standard"))
 			{
-				myChar = array[num];
+				myChar = topRow[i];
 				AnimateLIS(myChar);
 			}
 		}
 		GUILayout.EndHorizontal();
 		GUILayout.BeginHorizontal();
-		int num2 = 0;
-		string[] array2 = new string[9] { "A", "S", "D", "F", "G", "H", "J", "K", "L" };
-		for (int length2 = array2.Length; num2 < length2; num2++)
+		string[] middleRow = new string[9] { "A", "S", "D", "F", "G", "H", "J", "K", "L" };
+		for (int i = 0; i < middleRow.Length; i++)
 		{
-			if (GUILayout.Button(array2[num2], "kb_standard"))
+			if (GUILayout.Button(middleRow[i], "kb_standard"))
 			{
-				myChar = array2[num2];
+				myChar = middleRow[i];
 				AnimateLIS(myChar);
 			}
 		}
 		GUILayout.Box(" ", "kb_special");
 		GUILayout.EndHorizontal();
 		GUILayout.BeginHorizontal();
-		int num3 = 0;
-		string[] array3 = new string[7] { "Z", "X", "C", "V", "B", "N", "M" };
-		for (int length3 = array3.Length; num3 < length3; num3++)
+		string[] bottomRow = new string[7] { "Z", "X", "C", "V", "B", "N", "M" };
+		for (int i = 0; i < bottomRow.Length; i++)
 		{
-			if (GUILayout.Button(array3[num3], "kb_standard"))
+			if (GUILayout.Button(bottomRow[i], "kb_standard"))
 			{
-				myChar = array3[num3];
+				myChar = bottomRow[i];
 				AnimateLIS(myChar);
 			}
 		}
@@ -128,7 +123,7 @@ public class Script_3DLIS_Alphabet : MonoBehaviour
 		}
 		// After more than 3 seconds with no new tap, fade back to idle and clear the big letter.
 		// This runs on every OnGUI call once the time has passed.
-		if (!((double)(Time.time - wait4Anim) <= 3.0))
+		if (Time.time - wait4Anim > 3f)
 		{
 			animation.CrossFadeQueued("idle", 0.4f, QueueMode.PlayNow);
 			myChar = string.Empty;
@@ -140,12 +135,12 @@ public class Script_3DLIS_Alphabet : MonoBehaviour
 	/// The letter string must match both an animation clip name and a resource named like
 	/// "ITA_Audio/ITA_Q".
 	/// </summary>
-	public virtual void AnimateLIS(object myChar)
+	public virtual void AnimateLIS(string myChar)
 	{
 		audio.PlayOneShot(clickSound);
 		audio.PlayOneShot(Resources.Load(myLang + "_Audio/" + myLang + "_" + myChar) as AudioClip);
-		animation[(string)RuntimeServices.Coerce(myChar, typeof(string))].wrapMode = WrapMode.ClampForever;
-		AnimationState animationState = animation.CrossFadeQueued((string)RuntimeServices.Coerce(myChar, typeof(string)), 0.4f, QueueMode.PlayNow);
+		animation[myChar].wrapMode = WrapMode.ClampForever;
+		AnimationState animationState = animation.CrossFadeQueued(myChar, 0.4f, QueueMode.PlayNow);
 		// Slowing to 0.2 makes the clip last five times longer. ClampForever holds the last pose
 		// until the idle crossfade.
 		animationState.speed = 0.2f;

@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class Script_3DLIS_Game : MonoBehaviour
@@ -33,7 +30,7 @@ public class Script_3DLIS_Game : MonoBehaviour
 	/// <summary>
 	/// Indexed 1..25 by newWord, so "A" is never drawn as a word-list file.
 	/// </summary>
-	private UnityScript.Lang.Array lettersArray = new string[26]
+	private string[] lettersArray = new string[26]
 	{
 		"A", "B", "C", "D", "E", "F", "G", "H", "I", "J",
 		"K", "L", "M", "N", "O", "P", "Q", "R", "S", "T",
@@ -64,7 +61,7 @@ public class Script_3DLIS_Game : MonoBehaviour
 	{
 		if (isTimeToAnimate)
 		{
-			transform.position = new Vector3(transform.position.x, y: Mathf.Lerp(transform.position.y, 0.75f, Time.deltaTime * 10f), z: transform.position.z);
+			transform.position = new Vector3(transform.position.x, Mathf.Lerp(transform.position.y, 0.75f, Time.deltaTime * 10f), transform.position.z);
 			initialGUIOffset = (int)Mathf.Lerp(initialGUIOffset, 0f, Time.deltaTime * 10f);
 		}
 		// When nothing is playing, the word is signed again from the start, which replays it for
@@ -78,33 +75,31 @@ public class Script_3DLIS_Game : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		GUI.skin = customSkin;
-		Hratio = (float)Screen.width / 640f;
-		Vratio = (float)Screen.height / 960f;
+		Hratio = Screen.width / 640f;
+		Vratio = Screen.height / 960f;
 		GUI.matrix = Matrix4x4.TRS(new Vector3(0f, initialGUIOffset, 0f), Quaternion.identity, new Vector3(Hratio, Vratio, 1f));
 		GUI.DrawTexture(new Rect(0f, 580f, 640f, 290f), KeyboardBase);
 		GUILayout.BeginArea(new Rect(0f, 630f, 640f, 240f));
 		GUILayout.BeginHorizontal();
-		int num = 0;
-		string[] array = new string[10] { "Q", "W", "E", "R", "T", "Y", "U", "I", "O", "P" };
-		for (int length = array.Length; num < length; num++)
+		string[] topRow = new string[10] { "Q", "W", "E", "R", "T", "Y", "U", "I", "O", "P" };
+		for (int i = 0; i < topRow.Length; i++)
 		{
 			// Input is capped at the word length. While theWord is empty (still loading), no
 			// letters can be typed.
-			if (GUILayout.Button(array[num], "kb_standard") && myText.Length < theWord.Length)
+			if (GUILayout.Button(topRow[i], "kb_standard") && myText.Length < theWord.Length)
 			{
-				myText = RuntimeServices.op_Addition(myText, array[num]);
+				myText += topRow[i];
 				audio.PlayOneShot(clickSound);
 			}
 		}
 		GUILayout.EndHorizontal();
 		GUILayout.BeginHorizontal();
-		int num2 = 0;
-		string[] array2 = new string[9] { "A", "S", "D", "F", "G", "H", "J", "K", "L" };
-		for (int length2 = array2.Length; num2 < length2; num2++)
+		string[] middleRow = new string[9] { "A", "S", "D", "F", "G", "H", "J", "K", "L" };
+		for (int i = 0; i < middleRow.Length; i++)
 		{
-			if (GUILayout.Button(array2[num2], "kb_standard") && myText.Length < theWord.Length)
+			if (GUILayout.Button(middleRow[i], "kb_standard") && myText.Length < theWord.Length)
 			{
-				myText = RuntimeServices.op_Addition(myText, array2[num2]);
+				myText += middleRow[i];
 				audio.PlayOneShot(clickSound);
 			}
 		}
@@ -115,13 +110,12 @@ public class Script_3DLIS_Game : MonoBehaviour
 		}
 		GUILayout.EndHorizontal();
 		GUILayout.BeginHorizontal();
-		int num3 = 0;
-		string[] array3 = new string[7] { "Z", "X", "C", "V", "B", "N", "M" };
-		for (int length3 = array3.Length; num3 < length3; num3++)
+		string[] bottomRow = new string[7] { "Z", "X", "C", "V", "B", "N", "M" };
+		for (int i = 0; i < bottomRow.Length; i++)
 		{
-			if (GUILayout.Button(array3[num3], "kb_standard") && myText.Length < theWord.Length)
+			if (GUILayout.Button(bottomRow[i], "kb_standard") && myText.Length < theWord.Length)
 			{
-				myText = RuntimeServices.op_Addition(myText, array3[num3]);
+				myText += bottomRow[i];
 				audio.PlayOneShot(clickSound);
 			}
 		}
@@ -164,7 +158,7 @@ public class Script_3DLIS_Game : MonoBehaviour
 		}
 		// Each slot is 30 units wide, centred on 640. For a 5-letter word: x = (640-150)/2 = 245,
 		// width 150.
-		GUILayout.BeginArea(new Rect((float)((640 - theWord.Length * 30) / 2), 580f, theWord.Length * 30, 48f));
+		GUILayout.BeginArea(new Rect((640 - theWord.Length * 30) / 2, 580f, theWord.Length * 30, 48f));
 		GUILayout.BeginHorizontal();
 		for (int i = 0; i < theWord.Length; i++)
 		{
@@ -184,18 +178,18 @@ public class Script_3DLIS_Game : MonoBehaviour
 		GUILayout.EndHorizontal();
 		GUILayout.EndArea();
 		// Same area as the dash row, drawn over it, so typed letters replace their dashes.
-		GUILayout.BeginArea(new Rect((float)((640 - theWord.Length * 30) / 2), 580f, theWord.Length * 30, 48f));
+		GUILayout.BeginArea(new Rect((640 - theWord.Length * 30) / 2, 580f, theWord.Length * 30, 48f));
 		GUILayout.BeginHorizontal();
 		for (int j = 0; j < myText.Length; j++)
 		{
 			// The letter currently being signed is highlighted, both here and among the dashes.
 			if (j == currentChar)
 			{
-				GUILayout.Label(RuntimeServices.op_Addition(string.Empty, myText[j]), "evidChar");
+				GUILayout.Label(string.Empty + myText[j], "evidChar");
 			}
 			if (j != currentChar)
 			{
-				GUILayout.Label(RuntimeServices.op_Addition(string.Empty, myText[j]), "singleChar");
+				GUILayout.Label(string.Empty + myText[j], "singleChar");
 			}
 		}
 		GUILayout.EndHorizontal();
@@ -237,12 +231,12 @@ public class Script_3DLIS_Game : MonoBehaviour
 		// currentChar is a field so that OnGUI can highlight the letter being signed.
 		for (currentChar = 0; currentChar < theWord.Length; currentChar++)
 		{
-			animation[RuntimeServices.op_Addition(string.Empty, theWord[currentChar])].wrapMode = WrapMode.ClampForever;
-			AnimationState currentAnim = animation.CrossFadeQueued(RuntimeServices.op_Addition(string.Empty, theWord[currentChar]), 0.4f, QueueMode.PlayNow);
+			animation[string.Empty + theWord[currentChar]].wrapMode = WrapMode.ClampForever;
+			AnimationState currentAnim = animation.CrossFadeQueued(string.Empty + theWord[currentChar], 0.4f, QueueMode.PlayNow);
 			currentAnim.speed = 0.2f;
 			// At speed 0.2 a clip runs five times its length. Subtracting the 0.4 s crossfade
 			// starts the next letter as this one ends. For a 1 s clip the wait is 4.6 s.
-			yield return new WaitForSeconds(animation[RuntimeServices.op_Addition(string.Empty, theWord[currentChar])].length * 5f - 0.4f);
+			yield return new WaitForSeconds(animation[string.Empty + theWord[currentChar]].length * 5f - 0.4f);
 		}
 		animation.CrossFadeQueued("idle", 0.2f, QueueMode.PlayNow);
 	}
@@ -252,12 +246,11 @@ public class Script_3DLIS_Game : MonoBehaviour
 		yield return new WaitForSeconds(2f);
 		// Loads a file such as "ENG_Words/ENG_K". The integer Random.Range excludes its max, so
 		// the index runs from 1 to 25.
-		TextAsset myTXTFile = Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(myLang, "_Words/"), myLang), "_"), lettersArray[UnityEngine.Random.Range(0, 25) + 1])) as TextAsset;
-		char c = "\n"[0];
-		string[] source = myTXTFile.text.Split(c);
+		TextAsset myTXTFile = Resources.Load(myLang + "_Words/" + myLang + "_" + lettersArray[UnityEngine.Random.Range(0, 25) + 1]) as TextAsset;
+		string[] words = myTXTFile.text.Split('\n');
 		// The max is exclusive, so the last split entry (often empty after a trailing newline) is
 		// never chosen.
-		theWord = source[UnityEngine.Random.Range(0, source.Length - 1)];
+		theWord = words[UnityEngine.Random.Range(0, words.Length - 1)];
 		// Drops the last character of the chosen line. A line must have at least one character, or
 		// Substring throws.
 		theWord = theWord.Substring(0, theWord.Length - 1);
