@@ -36,9 +36,8 @@ public class Script_3DLIS_Home : MonoBehaviour {
 		{
 			isTimeToAnimate = true;
 			
-			int myY = -15;
 			Vector3 myPos = transform.localPosition;
-			myPos.y = myY;
+			myPos.y = -15;
 			transform.localPosition = myPos;
 			
 			// Update eases the object toward y 0.75 during this second; the position is then
@@ -47,9 +46,8 @@ public class Script_3DLIS_Home : MonoBehaviour {
 			
 			isTimeToAnimate = false;
 			
-			float myY2 = 0.75f;
 			Vector3 myPos2 = transform.localPosition;
-			myPos2.y = myY2;
+			myPos2.y = 0.75f;
 			transform.localPosition = myPos2;
 		}
 	}
@@ -62,30 +60,26 @@ public class Script_3DLIS_Home : MonoBehaviour {
 		if (currentLang == "ITA")
 		{
 			// svelo il testo italiano
-			int myY = 0;
 			Vector3 myPos = GameObject.Find("Text_ITA").transform.localPosition;
-			myPos.y = myY;
+			myPos.y = 0;
 			GameObject.Find("Text_ITA").transform.localPosition = myPos;
 			
 			// nascondo il testo inglese
-			int myY2 = 1000;
 			Vector3 myPos2 = GameObject.Find("Text_ENG").transform.localPosition;
-			myPos2.y = myY2;
+			myPos2.y = 1000;
 			GameObject.Find("Text_ENG").transform.localPosition = myPos2;
 		}
 
 		if (currentLang == "ENG")
 		{
 			// nascondo il testo italiano
-			int myY = 1000;
 			Vector3 myPos = GameObject.Find("Text_ITA").transform.localPosition;
-			myPos.y = myY;
+			myPos.y = 1000;
 			GameObject.Find("Text_ITA").transform.localPosition = myPos;
 			
 			// svelo il testo inglese
-			int myY2 = 0;
 			Vector3 myPos2 = GameObject.Find("Text_ENG").transform.localPosition;
-			myPos2.y = myY2;
+			myPos2.y = 0;
 			GameObject.Find("Text_ENG").transform.localPosition = myPos2;
 		}
 	}
@@ -94,9 +88,8 @@ public class Script_3DLIS_Home : MonoBehaviour {
 	void Update () {
 		if (isTimeToAnimate)
 		{
-			float myY = Mathf.Lerp(transform.position.y, 0.75f, Time.deltaTime * 10);
 			Vector3 myPos = transform.position;
-			myPos.y = myY;
+			myPos.y = Mathf.Lerp(transform.position.y, 0.75f, Time.deltaTime * 10);
 			transform.position = myPos;
 		}
 		

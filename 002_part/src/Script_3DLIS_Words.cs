@@ -28,9 +28,8 @@ public class Script_3DLIS_Words : MonoBehaviour {
 
 		// Use this for initialization
 		IEnumerator Start () {
-				int myY = -15;
 				Vector3 myPos = transform.localPosition;
-				myPos.y = myY;
+				myPos.y = -15;
 				transform.localPosition = myPos;
 				
 				yield return new WaitForSeconds(1);
@@ -38,9 +37,8 @@ public class Script_3DLIS_Words : MonoBehaviour {
 				isTimeToAnimate = false;
 				initialGUIOffset = 0;
 				
-				float myY2 = 0.75f;
 				Vector3 myPos2 = transform.localPosition;
-				myPos2.y = myY2;
+				myPos2.y = 0.75f;
 				transform.localPosition = myPos2;
 				
 				animation["idle"].wrapMode = WrapMode.Loop;
@@ -52,9 +50,8 @@ public class Script_3DLIS_Words : MonoBehaviour {
 		// Update is called once per frame
 		void Update () {
 				if (isTimeToAnimate) {
-						float myY = Mathf.Lerp (transform.position.y, 0.75f, Time.deltaTime * 10);
 						Vector3 myPos = transform.position;
-						myPos.y = myY;
+						myPos.y = Mathf.Lerp (transform.position.y, 0.75f, Time.deltaTime * 10);
 						transform.position = myPos;
 						
 						// Casting to int truncates, so the offset drops in whole steps; Start
